@@ -1,0 +1,19 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Preload : MonoBehaviour {
+
+	void Start () {
+		Debug.Log ("Loading");
+		Invoke ("LoadingScene", 2f);
+	}
+	IEnumerator LoadScene () {
+		AsyncOperation async = Application.LoadLevelAsync("GamePlay");
+		yield return null;
+		Debug.Log ("Loading complete");
+	}
+	void LoadingScene(){
+		StartCoroutine (LoadScene ());
+	}
+}
