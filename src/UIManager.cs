@@ -780,7 +780,7 @@ public class UIManager : MonoBehaviour {
 
 	public void OnLeaderboard()
 	{
-
+		GameCenterManager.ShowLeaderboard (GlobalVals.GC_LB);
 	}
 
 	public void OnShop()
