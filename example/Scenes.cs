@@ -44,7 +44,7 @@ public static class Scenes {
 		missile.gameObject.AddComponent<Rigidbody>();
 		Collider fuse = missile.gameObject.AddComponent<Collider>();
 		fuse.isTrigger = true;
-		fuse.radius = 0.3f;
+		fuse.radius = 0.5f;
 		missile.particleBomb = Make("Blast", prefabs);
 		missile.explode = Clips("Explode");
 		missile.radius = 6;
@@ -69,7 +69,8 @@ public static class Scenes {
 		bullet.hitTags = new[] { "Enemy" };
 		bullet.particleHits = new[] { Make("BloodHit", prefabs) };
 		bullet.impact = Clips("Impact");
-		bullet.damage = 1;
+		bullet.damage = 2;
+		bullet.rayLength = 3;
 		bullet.distanceMax = 100;
 		Missile grenade = MakeMissile("Grenade", prefabs);
 		Missile missile = MakeMissile("Missile", prefabs);
@@ -83,7 +84,9 @@ public static class Scenes {
 		zombie.sound = Clips("ZombieDie");
 		zombie.gameObject.AddComponent<Rigidbody>();
 		zombie.gameObject.AddComponent<Animator>();
-		zombie.gameObject.AddComponent<CapsuleCollider>().center = new Vector3(0, 1, 0);
+		CapsuleCollider body = zombie.gameObject.AddComponent<CapsuleCollider>();
+		body.center = new Vector3(0, 1, 0);
+		body.radius = 0.6f;
 		zombie.objHp = Make("HP", zombie.transform, 0, 2.2f, 0);
 		zombie.objHp.AddComponent<MeshRenderer>();
 		zombie.objHp.transform.localScale = new Vector3(0.4f, 0.1f, 1);
@@ -109,7 +112,9 @@ public static class Scenes {
 			weapon.grenade = grenade.gameObject;
 			weapon.missile = missile.gameObject;
 			weapon.numBullet = 3;
-			weapon.forceShoot = 5000;
+			// A burst of three takes 0.3 s; firing reopens 2 x fireRate after the shot.
+			weapon.fireRate = 0.2f;
+			weapon.forceShoot = 7500;
 			return weapon;
 		}).ToArray();
 		Make("AHL", null, 0, 1, 1);
