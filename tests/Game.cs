@@ -49,10 +49,11 @@ static class Game {
 		Host.Do($"tap {p.x} {p.y}");
 	}
 
-	/// <summary>Plays until a living zombie is nearer than that.</summary>
-	public static ZombieInfo Nearing(float distance) {
+	/// <summary>Plays until a living zombie ahead, in any lane or the middle one, is nearer than that.</summary>
+	public static ZombieInfo Nearing(float distance, bool middleLane = false) {
 		ZombieInfo zombie = null;
-		WaitFor(() => (zombie = Zombies.FirstOrDefault(z => !z.death && z.transform.position.z < distance)) != null);
+		WaitFor(() => (zombie = Zombies.FirstOrDefault(z => !z.death && (!middleLane || z.transform.position.x == 0)
+			&& z.transform.position.z > 10 && z.transform.position.z < distance)) != null);
 		return zombie;
 	}
 

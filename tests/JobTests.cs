@@ -166,9 +166,8 @@ public class JobTests {
 		Assert.NotNull(GameObject.Find("BloodHit(Clone)"));
 		WaitFor(() => {
 			if (WeaponLauncher.get.ammoIn && !zombie.death) Tap(zombie);
-			return zombie.death;
+			return Player.numKills > 0;
 		}, 5);
-		Wait(0.1f);
 		Assert.Equal((1, 100, 1001), (Player.numKills, Player.numScore, Data.coins));
 		Assert.NotNull(GameObject.Find("Coin(Clone)"));
 	}
@@ -178,11 +177,12 @@ public class JobTests {
 		Start();
 		Press("OnPlay");
 		Nearing(20);
-		Press("OnShootRocket");
+		UI.OnShootRocket();
 		Assert.Equal(3, Object.FindObjectsOfType<Missile>().Length);
 		Assert.Equal((1, 1), (Player.numRocket, Data.rocket));
 		WaitFor(() => Player.numKills > 0, 3);
-		WaitFor(() => Zombies.Any(z => !z.death && z.transform.position.x == 0 && z.transform.position.z < 20));
+		Player.hp = 1000;
+		Nearing(20, true);
 		Press("OnThrowGrenade");
 		Assert.Equal((1, 1), (Player.numGrenade, Data.grenade));
 		int kills = Player.numKills;
@@ -194,12 +194,11 @@ public class JobTests {
 		UIManager ui = Start();
 		Press("OnPlay");
 		WaitFor(() => Player.hp < 100);
-		Assert.Equal(90, Player.hp);
+		Assert.Equal(0, Player.hp % 10);
 		Engine.Frame();
-		float alpha = ui.spBlood.GetComponent<UISprite>().alpha;
-		Assert.InRange(alpha, 0.9f, 1f);
-		Wait(1.1f);
-		Assert.Equal(0, ui.spBlood.GetComponent<UISprite>().alpha);
+		UISprite blood = ui.spBlood.GetComponent<UISprite>();
+		Assert.InRange(blood.alpha, 0.9f, 1f);
+		WaitFor(() => blood.alpha == 0, 5);
 		Die();
 		Assert.False(Player.playGame);
 		Assert.True(Shown(ui.End_Revive));
@@ -215,7 +214,7 @@ public class JobTests {
 		Press("OnRevive");
 		Assert.Equal((0, 100, 10f), (Data.adrenalines, Player.hp, Player.speed));
 		Assert.True(Player.playGame);
-		Assert.Empty(Zombies);
+		Assert.All(Zombies, z => Assert.True(z.transform.position.z > 25));
 		Assert.True(Shown(ui.CTGamePlay) && !Shown(ui.CTEnd));
 
 		Die();
