@@ -16,6 +16,7 @@ namespace UnityEngine {
 		public static bool operator ==(Object a, Object b) => ReferenceEquals(Alive(a), Alive(b));
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object other && this == other;
+		public override int GetHashCode() => base.GetHashCode();
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			GameObject source = original as GameObject ?? (original as Component).gameObject;
