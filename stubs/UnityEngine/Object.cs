@@ -28,11 +28,6 @@ namespace UnityEngine {
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						object v = f.GetValue(c);
 						if (v is Object o && map.TryGetValue(o, out Object n)) f.SetValue(c, n);
-						else if (v is Object[] a && a.Any(e => e is not null && map.ContainsKey(e))) {
-							var copy = (Object[])a.Clone();
-							for (int i = 0; i < copy.Length; i++) if (copy[i] is not null && map.TryGetValue(copy[i], out n)) copy[i] = n;
-							f.SetValue(c, copy);
-						}
 					}
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
