@@ -112,8 +112,6 @@ public static class Scenes {
 			weapon.grenade = grenade.gameObject;
 			weapon.missile = missile.gameObject;
 			weapon.numBullet = 3;
-			// A burst of three takes 0.3 s; firing reopens 2 x fireRate after the shot.
-			weapon.fireRate = 0.2f;
 			weapon.forceShoot = 7500;
 			return weapon;
 		}).ToArray();

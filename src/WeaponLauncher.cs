@@ -55,18 +55,18 @@ public class WeaponLauncher : MonoBehaviour {
         if(!ammoIn) {
             if(Time.time > nextFireTime + fireRate) {
                 ammoIn = true;
-                StopCoroutine(ReleaseBullet());
+                StopCoroutine("ReleaseBullet");
             }
-            if(flash) {
-                // timeFlash counts FixedUpdate steps. Each bullet sets it to 1, so the flash hides
-                // on the second step after it.
-                if(timeFlash > 0) {
-                    timeFlash--;
-                } else {
-                    flash.GetComponent<Renderer>().enabled = false;
-                    if(flash.GetComponent<Light>()) {
-                        flash.GetComponent<Light>().enabled = false;
-                    }
+        }
+        if(flash) {
+            // timeFlash counts FixedUpdate steps. Each bullet sets it to 1, so the flash hides
+            // on the second step after it.
+            if(timeFlash > 0) {
+                timeFlash--;
+            } else {
+                flash.GetComponent<Renderer>().enabled = false;
+                if(flash.GetComponent<Light>()) {
+                    flash.GetComponent<Light>().enabled = false;
                 }
             }
         }
@@ -83,14 +83,15 @@ public class WeaponLauncher : MonoBehaviour {
             ammoIn = false;
             nextFireTime = Time.time;
             // A burst fires numBullet rounds, or only what is left if fewer remain. Rounds are
-            // spaced 0.15 s apart, so 3 rounds leave at 0, 0.15 and 0.3 s.
+            // spaced 0.15 s apart, so 3 rounds leave at 0, 0.15 and 0.3 s. Rounds still pending
+            // when firing reopens are dropped.
             if(totalBullet >= numBullet) {
                 for(int i=0; i<numBullet; i++) {
-                    StartCoroutine(ReleaseBullet(i * 0.15f));
+                    StartCoroutine("ReleaseBullet", i * 0.15f);
                 }
             } else {
                 for(int i=0; i<totalBullet; i++) {
-                    StartCoroutine(ReleaseBullet(i * 0.15f));
+                    StartCoroutine("ReleaseBullet", i * 0.15f);
                 }
             }
             nextFireTime += fireRate;
@@ -212,7 +213,9 @@ public class WeaponLauncher : MonoBehaviour {
             if(pos2) {
                 pos = pos2.transform.position;
                 // Missiles keep the rotation of the prefab, not the launcher's.
-                rotate = missile.transform.rotation;
+                if(missile) {
+                    rotate = missile.transform.rotation;
+                }
             }
             if(missile) {
                 GameObject bullet = Instantiate(missile,pos,rotate) as GameObject;

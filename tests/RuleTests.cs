@@ -58,6 +58,7 @@ public class RuleTests {
 		Press("tap 640 700", "OnReload");
 		Assert.False(weapon.reloading);
 		Wait(0.5f);
+		Assert.False(weapon.flash.GetComponent<Renderer>().enabled);
 		Press("OnReload");
 		Assert.True(weapon.reloading);
 		Wait(1);

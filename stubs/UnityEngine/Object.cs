@@ -129,7 +129,15 @@ namespace UnityEngine {
 			return co;
 		}
 
-		public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.routine == routine);
+		/// <summary>Starts the named coroutine method of this behaviour; StopCoroutine with the name stops all so started.</summary>
+		public Coroutine StartCoroutine(string methodName, object value) {
+			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			Coroutine co = StartCoroutine((IEnumerator)method.Invoke(this, new[] { value }));
+			co.name = methodName;
+			return co;
+		}
+
+		public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.name == methodName);
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 	}
