@@ -205,7 +205,7 @@ public class UIManager : MonoBehaviour {
 
 
 			
-		MusicController.@get.PlayMusic (0);
+		MusicController.get.PlayMusic (0);
 		InitHiScore ();
 
 		lblMessage.SetActive (false);
@@ -514,12 +514,12 @@ public class UIManager : MonoBehaviour {
 		if(SingletonBehaviour<GameData>.instance.Game_Setting.bMusic)
 		{
 			lblMusic.text = "YES";
-			MusicController.@get.mute = false;
+			MusicController.get.mute = false;
 		}
 		else
 		{
 			lblMusic.text = "NO";
-			MusicController.@get.mute = true;
+			MusicController.get.mute = true;
 		}
 
 		if(SingletonBehaviour<GameData>.instance.Game_Setting.bBlood)
@@ -749,12 +749,12 @@ public class UIManager : MonoBehaviour {
 		if(SingletonBehaviour<GameData>.instance.Game_Setting.bMusic)
 		{
 			lblMusic.text = "YES";
-			MusicController.@get.mute = false;
+			MusicController.get.mute = false;
 		}
 		else
 		{
 			lblMusic.text = "NO";
-			MusicController.@get.mute = true;
+			MusicController.get.mute = true;
 		}
 		gameData.SaveData ();
 	}
