@@ -618,7 +618,7 @@ public class UIManager : MonoBehaviour {
 
 	void CalRevive()
 	{
-		float per = ((float)(100f / (float)maxRevive) * ((float)ctRevive)) / 100f;
+		float per = 100f / maxRevive * ctRevive / 100f;
 		spProg.fillAmount = per;
 	}
 
