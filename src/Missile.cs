@@ -23,7 +23,7 @@ public class Missile : MonoBehaviour {
         if(Other.tag != "Player") {
             Vector3 explodePos = transform.position;
             Collider[] hitItem = Physics.OverlapSphere(explodePos,radius);
-            GameObject GO = Instantiate(particleBomb,transform.position,Quaternion.identity) as GameObject;
+            Instantiate(particleBomb,transform.position,Quaternion.identity);
             NGUITools.PlaySound(explode[UnityEngine.Random.Range(0,explode.Length)],1f);
             foreach(Collider item in hitItem) {
                 if(item.tag == "Enemy" && item.GetComponent<ZombieInfo>()) {

@@ -9,7 +9,7 @@ public class Preload : MonoBehaviour {
 		Invoke ("LoadingScene", 2f);
 	}
 	IEnumerator LoadScene () {
-		AsyncOperation async = Application.LoadLevelAsync("GamePlay");
+		Application.LoadLevelAsync("GamePlay");
 		yield return null;
 		Debug.Log ("Loading complete");
 	}

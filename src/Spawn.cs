@@ -35,7 +35,7 @@ public class Spawn : MonoBehaviour {
             
 			GameObject rndObj = ObjPrefab[UnityEngine.Random.Range(0,ObjPrefab.Length)];
 			// Turned 180 degrees so it faces -z, toward the player.
-			GameObject spawnObj = Instantiate(rndObj, spawnPoint,Quaternion.Euler(0,180,0)) as GameObject;
+			Instantiate(rndObj, spawnPoint,Quaternion.Euler(0,180,0));
 			
             spawning = false;
 

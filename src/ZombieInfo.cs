@@ -179,7 +179,7 @@ public class ZombieInfo : MonoBehaviour {
         // Drops numCombo + 1 coins, each shifted -1 to 1 in x and z.
         for(int i=0; i<PlayerInfo.get.numCombo+1; i++) {
             Vector3 rnd = new Vector3(UnityEngine.Random.Range(-1,2),0,UnityEngine.Random.Range(-1,2));
-            GameObject _obj = Instantiate(coinObj, transform.position + rnd,Quaternion.identity) as GameObject;
+            Instantiate(coinObj, transform.position + rnd,Quaternion.identity);
         }
         PlayerInfo.get.SetPoint();
 
