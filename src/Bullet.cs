@@ -61,7 +61,7 @@ public class Bullet : MonoBehaviour
                 }
             }
             if(GameData.instance.Game_Setting.bBlood) {
-                GameObject GO = Instantiate(particleHits[objUsing],hit.point,Quaternion.identity) as GameObject;
+                GameObject GO = Instantiate(particleHits[objUsing],hit.point,Quaternion.identity);
                 Destroy(GO,2f);
             }
             NGUITools.PlaySound(impact[UnityEngine.Random.Range(0,impact.Length)]);

@@ -112,7 +112,7 @@ public class WeaponLauncher : MonoBehaviour {
         Vector3 direction = transform.TransformDirection(Vector3.forward);
         Quaternion rotate = transform.rotation;
         if(bulletObj) {
-            GameObject bullet = Instantiate(bulletObj,positionout,rotate) as GameObject;
+            GameObject bullet = Instantiate(bulletObj,positionout,rotate);
             if(bullet.GetComponent<Rigidbody>()) {
                 bullet.GetComponent<Rigidbody>().AddForce(direction*forceShoot);
             }
@@ -186,7 +186,7 @@ public class WeaponLauncher : MonoBehaviour {
             pos = grenadePosition.transform.position;
         }
         if(grenade) {
-            GameObject bullet = Instantiate(grenade,pos,rotate) as GameObject;
+            GameObject bullet = Instantiate(grenade,pos,rotate);
             if(bullet.GetComponent<Rigidbody>()) {
                 // The force points along world forward, not along the launcher's facing.
                 bullet.GetComponent<Rigidbody>().AddForce(Vector3.forward*forceThrow);
@@ -218,7 +218,7 @@ public class WeaponLauncher : MonoBehaviour {
                 }
             }
             if(missile) {
-                GameObject bullet = Instantiate(missile,pos,rotate) as GameObject;
+                GameObject bullet = Instantiate(missile,pos,rotate);
                 if(bullet.GetComponent<Rigidbody>()) {
                     bullet.GetComponent<Rigidbody>().AddForce(Vector3.forward*forceMissile);
                 }
